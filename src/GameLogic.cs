@@ -105,7 +105,7 @@ public class GameLogic : MonoBehaviour {
             GameController.isTimerPaused = false;
             carPlayer.GetComponent<RCC_CarControllerV3>().canControl = true;
             carPlayer.GetComponent<Rigidbody>().isKinematic = false;
-            Singleton<GameManager>.Instance.animationCamera.SetActive(false);
+            EnableMainCamera();
 
             //SEVENTH : PLAYERCONTROLS
             controls.SetActive(true);

@@ -129,6 +129,7 @@ public class ParkTractorToConnectTrolly : MonoBehaviour {
                 ParkingUI_INIT();
 
                 if (connectTheTrolly) {
+                    StartCoroutine(ConnectTrolly());
                 }
             }
         }

@@ -84,6 +84,7 @@ public class Player : MonoBehaviour
         }
         animationCamera.SetActive(false);
         GameManager.Instance.animationCamera = animationCamera;
+        GameManager.Instance.mainCamera = rccCamera;
         blMiniMap.m_Target = this.gameObject;
         Switchcontrols();
     }

@@ -42,9 +42,10 @@ public class Timer : MonoBehaviour {
 
     void TimeCounter()
     {
+        gameSate = Singleton<GameManager>.Instance.gamestate;
         if (!isTimerPause)
         {
-            if (levelTimer >= 0 && gameSate == GAMESTATE.GAMEPLAYSTART_STATE && Singleton<GameManager>.Instance.Objective > 0)
+            if (levelTimer > 0 && gameSate == GAMESTATE.GAMEPLAYSTART_STATE && Singleton<GameManager>.Instance.Objective > 0)
             {
                 levelTimer--;
                 minutes = (int)levelTimer / 60;

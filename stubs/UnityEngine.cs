@@ -160,7 +160,6 @@ namespace UnityEngine
             get => p == null ? localRotation : p.rotation * localRotation;
             set => localRotation = p == null ? value : Quaternion.Inverse(p.rotation) * value;
         }
-        public Vector3 lossyScale => p == null ? localScale : Vector3.Scale(p.lossyScale, localScale);
         public Vector3 forward => rotation * Vector3.forward;
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
     }
@@ -172,7 +171,7 @@ namespace UnityEngine
 
     public class Collider : Behaviour
     {
-        public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
+        public Bounds bounds => new Bounds(transform.position, transform.localScale);
     }
 
     public class BoxCollider : Collider { }
