@@ -99,6 +99,7 @@ public class FuelParking : MonoBehaviour
         {
             parkingParent.SetActive(false);
             parkingCircle.fillAmount = 0f;
+            CancelInvoke("LoadingParking");
             isparked = false;
             GameController.isTimerPaused = false;
 			FuelBar.isFuelRunning = true;

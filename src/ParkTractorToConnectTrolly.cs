@@ -105,6 +105,7 @@ public class ParkTractorToConnectTrolly : MonoBehaviour {
         {
             parkingParent.SetActive(false);
             parkingCircle.fillAmount = 0f;
+            CancelInvoke("LoadingParking");
             isparked = false;
             Singleton<GameManager>.Instance.canPickUp = false;
             oneTimeOnly = false;

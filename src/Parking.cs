@@ -102,6 +102,7 @@ public class Parking : MonoBehaviour {
         {
             parkingParent.SetActive(false);
             parkingCircle.fillAmount = 0f;
+            CancelInvoke("LoadingParking");
             isparked = false;
             Singleton<GameManager>.Instance.canPickUp = false;
             oneTimeOnly = false;
