@@ -125,4 +125,29 @@ public class MenuTests
         Run("wait 0.1");
         Assert.Equal("GamePlay", Scene);
     }
+
+    [Fact]
+    public void SavedVehicleStaysUnlocked()
+    {
+        Start();
+        PlayerPrefs.SetInt("vehicleTwo", 1);
+        Run("wait 3.1", "click Play", "click CareerMode", "wait 0.2", "click Right");
+        Assert.True(!Shown("Lock") && !Shown("Buy") && Shown("Next"));
+    }
+
+    [Fact]
+    public void BackAndEscapeOnAPhoneLeaveTheSelections()
+    {
+        Open("LevelSelection");
+        Run("key Escape");
+        Assert.Equal("LevelSelection", Scene);
+        Run("click Back", "wait 0.1");
+        Assert.Equal("PlayerSelection", Scene);
+        Application.platform = RuntimePlatform.Android;
+        Run("key Escape");
+        Assert.Equal("MainMenu", Scene);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("LevelSelection");
+        Run("wait 0.1", "key Escape");
+        Assert.Equal("PlayerSelection", Scene);
+    }
 }
