@@ -183,6 +183,7 @@ public class DrivingTests
         Run("click Steering");
         Assert.True(GameManager.Instance.isSteering && RCC_Settings.Instance.useSteeringWheelForSteering);
         Assert.False(RCC_Settings.Instance.useAccelerometerForSteering);
+        AudioListener.pause = false;
         Run("click Sound");
         Assert.True(GameManager.Instance.soundOff && AudioListener.pause);
         Assert.Equal("Sound1", Sprite("Sound"));

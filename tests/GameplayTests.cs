@@ -81,7 +81,7 @@ public class GameplayTests
         Play(1);
         Run("click Pause");
         string time = Text("TimerText");
-        Assert.True(Shown("PauseDialog") && AudioListener.pause && GameController.isTimerPaused);
+        Assert.True(Shown("PauseDialog") && AudioListener.pause && GameController.isTimerPaused && Time.timeScale < 0.01f);
         Assert.EndsWith("[AdMob] interstitial\n", Output.ToString());
         Run("wait 3");
         Assert.Equal(time, Text("TimerText"));
