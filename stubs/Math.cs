@@ -90,7 +90,6 @@ namespace UnityEngine
 
         /// <summary>Degrees about z, then x, then y, as the engine applies them.</summary>
         public static Quaternion Euler(Vector3 e) => AngleAxis(e.y, Vector3.up) * AngleAxis(e.x, Vector3.right) * AngleAxis(e.z, Vector3.forward);
-        public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
 
         /// <summary>The rotation that turns forward to the given direction, keeping up upwards.</summary>
         public static Quaternion LookRotation(Vector3 forward)

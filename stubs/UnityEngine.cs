@@ -204,7 +204,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime => Engine.FrameTime * timeScale;
-        public static float time => (float)Engine.now;
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }

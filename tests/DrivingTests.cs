@@ -23,10 +23,10 @@ public class DrivingTests
         Play(1);
         Run("move Vehicle Parking1");
         Transform vehicle = Get("Vehicle").transform;
-        vehicle.rotation = Quaternion.Euler(0, 90, 0);
+        vehicle.rotation = Quaternion.Euler(new Vector3(0, 90, 0));
         Run("wait 1.5");
         Assert.Equal(0f, Fill("ParkingCircle"));
-        vehicle.rotation = Quaternion.Euler(0, 180, 0);
+        vehicle.rotation = Quaternion.Euler(new Vector3(0, 180, 0));
         Run("wait 1.5");
         Assert.True(Fill("ParkingCircle") > 0);
         var circle = Get("ParkingCircle").GetComponent<UnityEngine.UI.Image>();
