@@ -46,6 +46,7 @@ public class DrivingTests
         Assert.False(Get("Vehicle").GetComponent<RCC_CarControllerV3>().canControl);
         Run("wait 5");
         Assert.Equal(0f, Get("Fader").GetComponent<UnityEngine.UI.Image>().color.a, 3);
+        Assert.Equal(Get("Parking2Target").transform.position, Get("Vehicle").transform.position);
         Assert.True(Shown("Passenger1") && Shown("Passenger2"));
         Assert.Equal("Walk", Get("Passenger1").GetComponent<Animator>().lastTrigger);
         Run("wait 5");
