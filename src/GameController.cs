@@ -157,7 +157,7 @@ public class GameController : MonoBehaviour
                 CancelInvoke("Timer");
                 isTimerPaused = true;
                 Singleton<GameManager>.Instance.gameStatus = "asda";
-                Singleton<GameManager>.Instance.GameLoose(0);
+                dialogs.watchVideoDialog.SetActive(true);
             }
         }
         else
@@ -177,6 +177,8 @@ public class GameController : MonoBehaviour
     void ResetVariables()
     {                                                                                   // reset variables
         Singleton<GameManager>.Instance.gameStatus = null;                              // default value   
+        Singleton<GameManager>.Instance.gameFailReason = null;
+        Singleton<GameManager>.Instance.fuelOutIndication = false;
     }
 
     void PlayerDecision()

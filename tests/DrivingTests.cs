@@ -75,7 +75,9 @@ public class DrivingTests
     public void FuelDrainsAlertsAndRefillsAtTheStation()
     {
         Play(1);
+        Run("wait 58", "click Pause", "click Retry", "wait 3");
         Assert.Equal(1f, Fill("FuelFill"));
+        Assert.False(Get("FuelStation").GetComponent<BoxCollider>().enabled);
         Run("wait 54");
         Assert.InRange(Fill("FuelFill"), 0.48f, 0.52f);
         Assert.True(Get("FuelStation").GetComponent<BoxCollider>().enabled);

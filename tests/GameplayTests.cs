@@ -64,15 +64,21 @@ public class GameplayTests
         Assert.Contains("[UnityAds] interstitial", Output.ToString());
         GameManager.Instance.GameLoose();
         Assert.EndsWith("Error: Game loose being called multiple times !\n", Output.ToString());
+        Run("click Retry", "wait 3", "move Vehicle Water", "wait 2.5");
+        Assert.True(Shown("LevelFail"));
+        Assert.Null(Text("ReasonText"));
     }
 
     [Fact]
-    public void TimeUpFailsTheLevel()
+    public void TimeUpOpensTheWatchVideoDialogAndCancelFails()
     {
         Play(1, setup: game => game.levelDetail[0].levelTimeSettings = new LevelTime { seconds = 2 });
         Run("wait 2");
-        Assert.True(Shown("LevelFail") && Shown("LevelFailSound"));
+        Assert.True(Shown("WatchVideoDialog") && !Shown("LevelFail") && GameController.isTimerPaused);
         Assert.Equal("0:00", Text("TimerText"));
+        Run("click Cancel", "wait 2.5");
+        Assert.True(Shown("LevelFail") && Shown("LevelFailSound"));
+        Assert.Equal("your time is up", Text("ReasonText"));
     }
 
     [Fact]
@@ -100,19 +106,19 @@ public class GameplayTests
     [Fact]
     public void MoreTimeForAVideo()
     {
-        Play(1);
-        Run("click MoreTime", "click WatchVideo", "wait 1");
-        Assert.False(Shown("WatchVideoDialog"));
-        Assert.Matches("^2:5[0-9]$", Text("TimerText"));
+        Play(1, setup: game => game.levelDetail[0].levelTimeSettings = new LevelTime { seconds = 2 });
         AdNetworks.hasVideo = false;
-        Run("click MoreTime", "click WatchVideo");
-        Assert.True(Shown("NoVideoDialog"));
+        Run("wait 2", "click WatchVideo");
+        Assert.True(Shown("NoVideoDialog") && Shown("WatchVideoDialog"));
         Application.internetReachability = NetworkReachability.NotReachable;
         Run("click WatchVideo");
         Assert.True(Shown("NetworkErrorDialog"));
-        Run("click Cancel", "wait 2.5");
-        Assert.True(Shown("LevelFail"));
-        Assert.Equal("your time is up", Text("ReasonText"));
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        AdNetworks.hasVideo = true;
+        Run("click WatchVideo", "wait 5.4");
+        Assert.False(Shown("WatchVideoDialog") || Shown("NoVideoDialog") || Shown("NetworkErrorDialog"));
+        Assert.Equal("0:55", Text("TimerText"));
+        Assert.False(GameController.isTimerPaused);
     }
 
     [Fact]
