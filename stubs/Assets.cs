@@ -46,7 +46,7 @@ public class SeparatorAttribute : Attribute
 /// <summary>The ad networks and analytics: each request is printed; a rewarded video plays to its end when one is available.</summary>
 public static class AdNetworks
 {
-    public static bool hasVideo = true;
+    public static bool hasVideo = Environment.GetEnvironmentVariable("NO_VIDEO") != "1";
 
     public static void Request(string network, string request) => Console.WriteLine("[" + network + "] " + request);
 

@@ -15,7 +15,7 @@ public class GameplayTests
         Assert.Equal("TruckWheelFL", Get("Vehicle").transform.GetChild(0).name);
         Assert.True(Shown("Parking1") && Shown("FuelBar"));
         Assert.Equal("Park in the marked bay", Text("Instruction"));
-        Assert.Matches("^1:5[0-9]$", Text("TimerText"));
+        Assert.Matches("^1:2[0-9]$", Text("TimerText"));
         Assert.Equal("7", Text("Stars"));
         Assert.Contains("[GameAnalytics] progression Start level 1", Output.ToString());
 
@@ -46,7 +46,7 @@ public class GameplayTests
     public void StarsFollowTheTimeLeft(float timeLeft, int stars)
     {
         Play(1);
-        Scenes.Set(Get("GameController").GetComponent<GameController>(), ("currentTime", 120 * timeLeft));
+        Scenes.Set(Get("GameController").GetComponent<GameController>(), ("currentTime", 90 * timeLeft));
         Run("move Vehicle Parking1", "wait 5.5");
         Assert.True(Shown("LevelComplete"));
         Assert.Equal(stars, PlayerPrefs.GetInt("Stars"));
@@ -87,10 +87,12 @@ public class GameplayTests
         Play(1);
         Run("click Pause");
         string time = Text("TimerText");
+        float fuel = Fill("FuelFill");
         Assert.True(Shown("PauseDialog") && AudioListener.pause && GameController.isTimerPaused && Time.timeScale < 0.01f);
         Assert.EndsWith("[AdMob] interstitial\n", Output.ToString());
         Run("wait 3");
         Assert.Equal(time, Text("TimerText"));
+        Assert.Equal(fuel, Fill("FuelFill"));
         Run("click Resume", "wait 3");
         Assert.True(!Shown("PauseDialog") && !AudioListener.pause);
         Assert.NotEqual(time, Text("TimerText"));
