@@ -70,7 +70,7 @@ public class FuelParking : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        if (other.gameObject.CompareTag("Player"))
+        if (other.gameObject.CompareTag("Player") && isParkingWheelSet())
         {
             isparked = true;
             if ((parkingFL.bounds.Intersects(WheelFLCollider.GetComponent<Collider>().bounds) && parkingRR.bounds.Intersects(WheelRR2Collider.GetComponent<Collider>().bounds)) || (parkingFL.bounds.Intersects(WheelRR2Collider.GetComponent<Collider>().bounds) && parkingRR.bounds.Intersects(WheelFLCollider.GetComponent<Collider>().bounds)))
@@ -85,6 +85,7 @@ public class FuelParking : MonoBehaviour
             else {
 				wheelBounded = false;
                 oneTimeOnly = false;
+                CancelInvoke("LoadingParking");
             }
         }
         else

@@ -123,7 +123,7 @@ public class GameController : MonoBehaviour
             fuelBarObject.SetActive(false);
             gameLevels.SetActive(false);
             dialogs.timerText.text = "FREE";
-            players[0].playerObject.SetActive(true);
+            mainPlayer.SetActive(true);
         }
 
         AdsManager.LogLevelStart(Singleton<GameManager>.Instance.currentLevel);
@@ -169,7 +169,8 @@ public class GameController : MonoBehaviour
     {                                                                                   // initializing all variables
         mainPlayer = null;                                                              
         minutes = seconds = 
-        currentLevel = finishCount = 0;
+        finishCount = 0;
+        currentLevel = Singleton<GameManager>.Instance.currentLevel;                    // GameManager starts at level 1 when no session chose one
         timer = string.Empty;
         starsCount = 0;
     }
@@ -331,7 +332,7 @@ public class GameController : MonoBehaviour
             StartCoroutine(ObjectiveInstructionAnim(levelInstuction, dialogs.instructionText));        
         }
       
-        if (dialogs.instructionText.text.Length < 1)
+        if (levelDetail[currentLevel - 1].levelObjectives[finishCount].objectiveInstruction.Length < 1)
         {                                                                               // if instruction text is empty
             Debug.LogError("No Instruction Text have been assigned in the inspector !");// print error
         }

@@ -73,7 +73,7 @@ public class Parking : MonoBehaviour {
 
     private void OnTriggerStay(Collider other)
     {
-        if (other.gameObject.CompareTag("Player"))
+        if (other.gameObject.CompareTag("Player") && WheelFLCollider && WheelRR2Collider)
         {
             isparked = true;
             if((parkingFL.bounds.Intersects(WheelFLCollider.GetComponent<Collider>().bounds) && parkingRR.bounds.Intersects(WheelRR2Collider.GetComponent<Collider>().bounds)) || (parkingFL.bounds.Intersects(WheelRR2Collider.GetComponent<Collider>().bounds) && parkingRR.bounds.Intersects(WheelFLCollider.GetComponent<Collider>().bounds)))
@@ -88,6 +88,7 @@ public class Parking : MonoBehaviour {
             else {
                 wheelBounded = false;
                 oneTimeOnly = false;
+                CancelInvoke("LoadingParking");
             }
         }
         else

@@ -169,10 +169,12 @@ public class Player : MonoBehaviour
             RCC_Settings.Instance.useSteeringWheelForSteering = true;
             RCC_Settings.Instance.useAccelerometerForSteering = false;
             rccSetting.useSteeringWheelForSteering = true;
+            rccSetting.useAccelerometerForSteering = false;
         }
         else if (GameManager.Instance.isTilt)
         {
             rccSetting.useAccelerometerForSteering = true;
+            rccSetting.useSteeringWheelForSteering = false;
             RCC_Settings.Instance.useAccelerometerForSteering = true;
             RCC_Settings.Instance.useSteeringWheelForSteering = false;
         }

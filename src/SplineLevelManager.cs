@@ -16,7 +16,7 @@ public class SplineLevelManager : MonoBehaviour {
 
     void EnableSplineOnLevel()
     {
-        for (int i = 0; i < Singleton<GameManager>.Instance.currentLevel; i++)
+        for (int i = 0; i < splineArray.Length; i++)
         {
             if (splineArray[i] != splineArray[Singleton<GameManager>.Instance.currentLevel - 1])
             {

@@ -32,7 +32,7 @@ public class Timer : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-        InvokeRepeating("TimeCounter", 2f, 0.1f);
+        InvokeRepeating("TimeCounter", 2f, 1f);
     }
       
     // Update is called once per frame

@@ -84,6 +84,8 @@ public class DrivingTests
         Run("wait 4");
         Assert.Equal(400f, Get("FuelAlert").GetComponent<RectTransform>().anchoredPosition.y);
         Assert.StartsWith("you are running out of fuel", Text("FuelAlertText"));
+        Run("move Vehicle FuelStation", "wait 1.5", "move Vehicle Road", "wait 2.5");
+        Assert.True(Fill("FuelFill") < 0.5f && Get("FuelStation").GetComponent<BoxCollider>().enabled);
         Run("move Vehicle FuelStation", "wait 1");
         string time = Text("TimerText");
         float fuel = Fill("FuelFill");
@@ -123,6 +125,8 @@ public class DrivingTests
     public void TrolleyConnectsByParking()
     {
         Play(4);
+        Run("move Vehicle TrolleyParking4", "wait 1.5", "move Vehicle Road", "wait 3");
+        Assert.False(Shown("TractorTrolley"));
         Run("move Vehicle TrolleyParking4", "wait 3");
         Assert.True(Shown("TractorTrolley") && !Shown("TrolleyDummy4"));
         Assert.Equal(0, GameManager.Instance.objectives);
@@ -173,6 +177,8 @@ public class DrivingTests
     public void ControlsAndSoundSettings()
     {
         Play(1);
+        var asset = new RCC_Settings();
+        Scenes.Set(Get("Vehicle").GetComponent<Player>(), ("rccSetting", asset));
         Run("click Pause", "wait 0.1");
         string Sprite(string button) => Get(button).GetComponent<UnityEngine.UI.Image>().sprite.name;
         Assert.Equal("Steering1", Sprite("Steering"));
@@ -186,6 +192,9 @@ public class DrivingTests
         Run("click Steering");
         Assert.True(GameManager.Instance.isSteering && RCC_Settings.Instance.useSteeringWheelForSteering);
         Assert.False(RCC_Settings.Instance.useAccelerometerForSteering);
+        Assert.True(asset.useSteeringWheelForSteering && !asset.useAccelerometerForSteering);
+        Run("click Tilt");
+        Assert.True(asset.useAccelerometerForSteering && !asset.useSteeringWheelForSteering);
         AudioListener.pause = false;
         Run("click Sound");
         Assert.True(GameManager.Instance.soundOff && AudioListener.pause);

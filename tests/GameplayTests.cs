@@ -20,9 +20,15 @@ public class GameplayTests
         Assert.Contains("[GameAnalytics] progression Start level 1", Output.ToString());
 
         Start();
+        GameManager.Instance.currentPlayer = 2;
         Run("wait 3.1", "click Play", "click FreeMode", "wait 2");
         Assert.Equal("FREE", Text("TimerText"));
-        Assert.True(!Shown("Levels") && !Shown("FuelBar") && Shown("Vehicle"));
+        Assert.True(!Shown("Levels") && !Shown("FuelBar"));
+        Assert.Equal("BusWheelFL", Assert.Single(Engine.ActiveObjects, g => g.name == "Vehicle").transform.GetChild(0).name);
+
+        Open("GamePlay");
+        Assert.Equal("FREE", Text("TimerText"));
+        Assert.True(Shown("Vehicle"));
     }
 
     [Fact]
@@ -128,12 +134,13 @@ public class GameplayTests
     {
         Play(1);
         var text = new GameObject("Countdown").AddComponent<UnityEngine.UI.Text>();
-        Scenes.Set(text.gameObject.AddComponent<Timer>(), ("timerText", text));
-        Run("wait 3");
-        Assert.Matches("^01:[23][0-9]$", text.text);
-        Run("wait 9");
+        Timer timer = Scenes.Set(text.gameObject.AddComponent<Timer>(), ("timerText", text));
+        Run("wait 3.1");
+        Assert.Equal("01:38", text.text);
+        timer.LevelTimer = 2;
+        Run("wait 2");
         Assert.Equal("00:00", text.text);
-        Run("wait 2.5");
+        Run("wait 3");
         Assert.True(Shown("LevelFail"));
         Assert.Equal("your time is up", Text("ReasonText"));
     }

@@ -125,14 +125,14 @@ public class PartsTests
     }
 
     [Fact]
-    public void SplinesOfEarlierLevelsAreDestroyed()
+    public void SplinesOfOtherLevelsAreDestroyed()
     {
         Fresh();
         GameManager.Instance.currentLevel = 2;
         GameObject[] splines = { new GameObject("Spline1"), new GameObject("Spline2"), new GameObject("Spline3") };
         Scenes.Set(Make<SplineLevelManager>(), ("splineArray", splines));
         Engine.Run(0.6f);
-        Assert.True(splines[0] == null && splines[1] != null && splines[2] != null);
+        Assert.True(splines[0] == null && splines[1] != null && splines[2] == null);
     }
 
     [Fact]
