@@ -12,26 +12,26 @@ public class Singleton<T> where T : class,new()
 	{
 		get
 		{
-			if (Singleton<T>.m_instance == null)
+			if (m_instance == null)
 			{
 				// For GameManager the constructor has already stored itself here, so this
 				// assignment stores the same object.
-				Singleton<T>.m_instance = Activator.CreateInstance<T>();
+				m_instance = Activator.CreateInstance<T>();
 			}
-			return Singleton<T>.m_instance;
+			return m_instance;
 		}
 	}
 
 	protected virtual void CreateSignleton()
 	{
-		if (Singleton<T>.m_instance == null)
+		if (m_instance == null)
 		{
-			Singleton<T>.m_instance = (this as T);
+			m_instance = this as T;
 			Debug.Log("Singelton Created...");
 		}
-		else if (this != Singleton<T>.m_instance)
+		else if (this != m_instance)
 		{
-			Singleton<T>.m_instance = (T)((object)null);
+			m_instance = null;
 		}
 	}	
 }

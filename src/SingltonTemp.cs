@@ -12,26 +12,26 @@ public class SingltonTemp<T> : MonoBehaviour where T : MonoBehaviour
 	{
 		get
 		{
-			if (SingltonTemp<T>.m_instance == null)
+			if (m_instance == null)
 			{				
 				// If Instance is read before Awake runs, the object is found in the scene and made
 				// persistent. One must exist in the scene.
-				SingltonTemp<T>.m_instance = FindObjectOfType<T>();
-				DontDestroyOnLoad(SingltonTemp<T>.m_instance.gameObject);
+				m_instance = FindObjectOfType<T>();
+				DontDestroyOnLoad(m_instance.gameObject);
 			}
-			return SingltonTemp<T>.m_instance;
+			return m_instance;
 		}
 	}
 	public virtual void Awake()
 	{
-		if (SingltonTemp<T>.m_instance == null)
+		if (m_instance == null)
 		{
-			SingltonTemp<T>.m_instance = (this as T);
+			m_instance = this as T;
 			// Passing the component still keeps its whole GameObject across scene loads.
 			DontDestroyOnLoad(this);
 			Debug.Log("Singelton Created...");
 		}
-		else if (this != SingltonTemp<T>.m_instance)
+		else if (this != m_instance)
 		{
 			Destroy (this.gameObject);
 		}
