@@ -371,8 +371,7 @@ public class GameController : MonoBehaviour
 
     void DisableBackgroundLoops()
     {
-        Player temp = mainPlayer.GetComponent<Player>();
-        temp.MuteSound();
+        mainPlayer.GetComponent<Player>().MuteSound();
 
         for (int i = 0; i < sounds.backgroundLoops.Length; i++)
         {                                                                               // deactivate sound background loops
@@ -480,7 +479,7 @@ public class GameController : MonoBehaviour
     private float TimePercentage()
     {
         timePercent = (currentTime / totalTime) * 100;
-        timePercent = (float)Math.Round((double)timePercent, 1);
+        timePercent = (float)Math.Round(timePercent, 1);
         return timePercent;
     }
 

@@ -2,14 +2,14 @@ using UnityEngine;
 
     public class LeanTweenMove : MonoBehaviour
     {
-        RectTransform mainButton2;
+        RectTransform mainButton;
         public float YAxisStartVal;
         public float YAxisEndVal;
         public float XAxisVal;
 
     void Awake()
     {
-        mainButton2 = GetComponent<RectTransform>();
+        mainButton = GetComponent<RectTransform>();
     }
 
 
@@ -21,7 +21,7 @@ using UnityEngine;
 
         void OnEnable()
         {
-            LeanTween.alpha(mainButton2, 0f, 2f).setFrom(1f).setDelay(1f).setEase(LeanTweenType.easeOutQuad);
+            LeanTween.alpha(mainButton, 0f, 2f).setFrom(1f).setDelay(1f).setEase(LeanTweenType.easeOutQuad);
         
             LeanTween.moveY(gameObject.GetComponent<RectTransform>(), YAxisEndVal, 2f).setEase(LeanTweenType.easeOutQuad).setDelay(.6f).setOnComplete(HideObject);
         }
